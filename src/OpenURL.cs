@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+public class OpenURL : MonoBehaviour {
+
+	public void OpenTab (string URL)
+	{
+	
+	}
+}
