@@ -434,10 +434,10 @@ public class GuiManager :  MonoBehaviour {
     }
 
 	public void doublebones(){
-		// With 60 bones earned, BonesRewarded becomes 120 and all 120 are added to TotalBones.
+		// With 60 bones earned, the level pays its 60 once more and BonesRewarded becomes 120.
+		PlayerPrefs.SetInt("TotalBones", PlayerPrefs.GetInt("TotalBones") + BonesRewarded);
 		BonesRewarded += BonesRewarded;
 		print ("these are the bones now" + BonesCollected);
-		PlayerPrefs.SetInt("TotalBones", PlayerPrefs.GetInt("TotalBones") + BonesRewarded);
 		BonesCollected.text = "= " + BonesRewarded.ToString();
 	}
 
@@ -655,13 +655,15 @@ public class GuiManager :  MonoBehaviour {
 
     public void MoreApps()
     {
-
+        Application.OpenURL("market://search?q=pub:" + Application.companyName);
 
     }
 
     public void RateUS()
     {
-
+        PlayerPrefs.SetInt("haserateus", 2);
+        rateuspnl.SetActive(false);
+        Application.OpenURL("market://details?id=" + Application.identifier);
 
     }
    #endregion

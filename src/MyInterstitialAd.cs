@@ -34,6 +34,6 @@ public class MyInterstitialAd : MonoBehaviour {
 
 	public void OnClick ()
 	{
-	
+		Application.OpenURL (URL [GoogleAnalyticsV4.instance.InterstitialCount]);
 	}
 }

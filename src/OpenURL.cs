@@ -4,6 +4,6 @@ public class OpenURL : MonoBehaviour {
 
 	public void OpenTab (string URL)
 	{
-	
+		Application.OpenURL (URL);
 	}
 }

@@ -90,15 +90,13 @@ public class SoundManager : MonoBehaviour {
 
     #region SOUND EFFECT METHODS
 
-    /// <summary>
-    /// TireScreech volume is not changed by these sound toggles.
-    /// </summary>
     public void SoundOn()
     {
         dogRun.volume = 1;
         growl.volume = 1;
         herd.volume = 1;
         bark.volume = 1;
+        TireScreech.volume = 1;
 
         PlayerPrefs.SetInt("soundStatus", 0);
         soundOnButton.SetActive(false);
@@ -110,6 +108,7 @@ public class SoundManager : MonoBehaviour {
         growl.volume = 0;
         herd.volume = 0;
         bark.volume = 0;
+        TireScreech.volume = 0;
 
         PlayerPrefs.SetInt("soundStatus", 1);
         soundOnButton.SetActive(true);
