@@ -44,7 +44,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component, new ()
 		{
-			T component = new T ();
+			T component = new T { name = name };
 			component.gameObject = this;
 			components.Add (component);
 			Host.Wake (component);
