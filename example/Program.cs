@@ -42,7 +42,6 @@ public static class Commands
 
 	static void Do (string[] w)
 	{
-		GameObject dog = GameObject.FindGameObjectWithTag ("Player");
 		switch (w[0]) {
 		case "wait":
 			for (int i = (int)Math.Round (float.Parse (w[1], CultureInfo.InvariantCulture) * 30); i > 0 && !quit; i--) Host.Frame (1 / 30f);
@@ -51,7 +50,7 @@ public static class Commands
 			Host.Press (Enum.Parse<KeyCode> (w[1]));
 			return;
 		case "go":
-			GameObject place = Find (w[1]);
+			GameObject place = Find (w[1]), dog = GameObject.FindGameObjectWithTag ("Player");
 			dog.transform.position = place.transform.position;
 			Collider collider = place.GetComponent<Collider> ();
 			if (place.activeInHierarchy && collider && collider.enabled) Host.Contact (dog, place, true);

@@ -60,7 +60,7 @@ namespace UnityEngine
 				foreach (var i in invokes.Where (i => i.at <= clock).ToList ())
 					if (invokes.Remove (i) && !i.owner.destroyed) Send (i.owner, i.method);
 				foreach (var r in routines.Where (r => r.at <= clock).ToList ())
-					if (routines.Remove (r) && r.owner.gameObject.activeInHierarchy) Step (r.owner, r.routine);
+					if (routines.Remove (r) && !r.owner.destroyed && r.owner.gameObject.activeInHierarchy) Step (r.owner, r.routine);
 				Each ("LateUpdate");
 			});
 			keyDown = null;
