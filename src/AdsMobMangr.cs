@@ -21,7 +21,7 @@ public class AdsMobMangr : MonoBehaviour {
     public string VideoAd = "video";
 
 	
-	void Start () {
+	void Awake () {
 		if(Instance){
 			DestroyImmediate(gameObject);
 			return;

@@ -88,6 +88,7 @@ public class AnimalCarry : MonoBehaviour {
 
 	void Update () 
 	{
+		if (dead) return;
 
 		// moveon stays true, so prey that fled outside a herd keeps walking the route after the
 		// player leaves. Herd prey drifts toward divert instead.
@@ -137,7 +138,7 @@ public class AnimalCarry : MonoBehaviour {
 		
 		if (preyHealth <= 0)
 		{
-			// Runs every frame while health is at or below 0.
+			// Runs once: from the next frame, Update stops at the dead prey.
 			preydead ();
 		}
 		

@@ -439,6 +439,7 @@ public class GuiManager :  MonoBehaviour {
 		BonesRewarded += BonesRewarded;
 		print ("these are the bones now" + BonesCollected);
 		BonesCollected.text = "= " + BonesRewarded.ToString();
+		doublebutton.SetActive (false);
 	}
 
 	public void videoebones(int a)

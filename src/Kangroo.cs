@@ -124,7 +124,7 @@ public class Kangroo : MonoBehaviour
             if(Time.timeScale == 1f && kangroAttack == true)
             {
 
-                Player.Instance.dogHealth -= 0.2f;
+                Player.Instance.dogHealth -= 6f * Time.deltaTime;
 
 
             }
@@ -135,7 +135,7 @@ public class Kangroo : MonoBehaviour
 
             if (GuiManager.Instance.PlayerAnimal.IsAttacking == true)
             {
-                kangrooHealth -= 0.8f;
+                kangrooHealth -= 24f * Time.deltaTime;
                
 
             }

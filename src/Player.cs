@@ -36,7 +36,7 @@ public class Player : MonoBehaviour {
 		{
 
 		DogHealthSlider.value = dogHealth/ 150f;
-				if (dogHealth <= 0) 
+				if (dogHealth <= 0 && !character.Death) 
 				{
 			GuiManager.Instance.GameoverText.text = "Killed by Enemy Dog"; 
 			GoogleAnalyticsV4.instance.LogEvent ("Mission Status " + PlayerPrefs.GetInt ("GACurrentLevel"), "Fail - Dead", "status", 1);

@@ -51,7 +51,7 @@ public class prey : MonoBehaviour {
 					//prey health slow down from player attack
 					if (Vector3.Distance (animalChasing.transform.position, transform.position) < 3 && GuiManager.Instance.PlayerAnimal.IsAttacking == true) {
 
-								preyHealth -= 1f;
+								preyHealth -= 30f * Time.deltaTime;
 
 
 						}

@@ -92,6 +92,12 @@ public class JobTests : Play
 		Player dog = Get<Player> ("Dog");
 		Assert.InRange (dog.dogHealth, 100, 149);
 		Assert.InRange (dog.DogHealthSlider.value, 0.67f, 0.99f);
+		Run ("set Dog IsAttacking true");
+		float health = dog.dogHealth, enemy = Get<Kangroo> ("EnemyDog").kangrooHealth;
+		for (int i = 0; i < 60; i++) Host.Frame (1 / 60f);
+		Assert.Equal (6, health - dog.dogHealth, 1);
+		Assert.Equal (24, enemy - Get<Kangroo> ("EnemyDog").kangrooHealth, 1);
+		Run ("set Dog IsAttacking false");
 		Run ("set Dog Action true", "wait 0.1");
 		float halted = dog.dogHealth;
 		Run ("wait 1");
@@ -129,6 +135,10 @@ public class JobTests : Play
 		Assert.True (Host.Find ("Sheep").transform.position.z > sheep.z);
 		Run ("touch Sheep HerdZone");
 		Assert.True (Get<AnimalCarry> ("Sheep").herd);
+		Run ("set Sheep preyHealth 0", "wait 0.1");
+		Vector3 dead = Host.Find ("Sheep").transform.position;
+		Run ("wait 1");
+		Assert.Equal (dead, Host.Find ("Sheep").transform.position);
 		Run ("touch Sheep LevelComplete", "touch Walker WalkerTarget");
 		Assert.False (Get<AnimalCarry> ("Sheep").enabled);
 		Assert.Equal ("preyanim=0", Get<Animator> ("Sheep").ToString ());
@@ -192,6 +202,7 @@ public class JobTests : Play
 		Assert.True (On (bones == 0 ? "Panel1" : bones == 60 ? "Panel5" : "Panel6"));
 		Assert.Equal (bones == 0 ? 60 : bones, Pref ("TotalBones"));
 		Assert.Equal (bones == 120 ? "= 120" : "= 60", Text ("BonesCollected"));
+		Assert.Equal (bones != 120, On ("DoubleButton"));
 	}
 
 	[Fact]
@@ -208,6 +219,9 @@ public class JobTests : Play
 		Assert.Contains ("Application.OpenURL: https://example.com/app3", Run ("HouseAd OnClick"));
 		Run ("GuiManager EnableButtons");
 		Assert.True (On ("FinalButtons") && !On ("LoadingAd"));
+		AdsMobMangr.Instance = null;
+		Host.Boot (("Splash", Scenes.Splash), ("Scene01", () => { Scenes.Scene01 (); Host.Find ("Panel5").SetActive (true); }));
+		Assert.Contains ("AdMob: banner shown at Top", Run (Menu));
 	}
 
 	[Fact]

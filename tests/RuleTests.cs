@@ -68,7 +68,8 @@ public class RuleTests : Play
 		Assert.Equal (1, Pref ("levelAttempts"));
 		Run ("GuiManager reconfirm");
 		Mission (1);
-		Run ("set Dog dogHealth 0", "wait 3");
+		string said = Run ("set Dog dogHealth 0", "wait 3");
+		Assert.Single (System.Text.RegularExpressions.Regex.Matches (said, "Fail - Dead"));
 		Assert.Equal ("Killed by Enemy Dog", Text ("GameoverText"));
 		Assert.True (On ("Panel3") && !On ("Panel8"));
 		Assert.Equal (2, Pref ("levelAttempts"));
