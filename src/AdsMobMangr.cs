@@ -88,11 +88,11 @@ public class AdsMobMangr : MonoBehaviour {
     }
    public  bool isrewardedVideoAvailable()
    {
-       return  Advertisement.IsReady(RewardedVideo);;
+       return  Advertisement.IsReady(RewardedVideo);
    }
     public bool isVideoADAvailable()
     {
-        return Advertisement.IsReady(VideoAd); ;
+        return Advertisement.IsReady(VideoAd);
     }
     private void RequestBanner()
 	{
