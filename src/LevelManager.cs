@@ -195,7 +195,7 @@ public class LevelManager : MonoBehaviour
 	gameTimer = 59;
 
 
-	int timeInt = ((int)gameTimer);
+	int timeInt = (int)gameTimer;
 
 	timerText.text = timeInt.ToString();
 
@@ -230,13 +230,13 @@ public class LevelManager : MonoBehaviour
 
 			gameTimer -= Time.deltaTime;
 
-			int timeInt = ((int)gameTimer);
+			int timeInt = (int)gameTimer;
 			timerText.text = timeInt.ToString();
 
 			int minutes = Mathf.FloorToInt (gameTimer / 60F);
 			int seconds = Mathf.FloorToInt (gameTimer - minutes * 60);
 			string niceTime = string.Format ("{0:00}:{1:00}", minutes, seconds);
-			timerText.text = (niceTime).ToString ();
+			timerText.text = niceTime;
 		
 			if (gameTimer <= 0) {
 				GuiManager.Instance.GameoverText.text = "Timeout"; 
