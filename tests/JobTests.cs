@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-// One test a job of JOBS.md, in its order.
+// One test a job that the game does, in the order a player meets them.
 public class JobTests : Play
 {
 	[Fact]
