@@ -92,18 +92,18 @@ public class JobTests : Play
 		Player dog = Get<Player> ("Dog");
 		Assert.InRange (dog.dogHealth, 100, 149);
 		Assert.InRange (dog.DogHealthSlider.value, 0.67f, 0.99f);
+		Kangroo enemyDog = Get<Kangroo> ("EnemyDog");
 		Run ("set Dog IsAttacking true");
-		float health = dog.dogHealth, enemy = Get<Kangroo> ("EnemyDog").kangrooHealth;
+		float health = dog.dogHealth, enemy = enemyDog.kangrooHealth;
 		for (int i = 0; i < 60; i++) Host.Frame (1 / 60f);
 		Assert.Equal (6, health - dog.dogHealth, 1);
-		Assert.Equal (24, enemy - Get<Kangroo> ("EnemyDog").kangrooHealth, 1);
-		Run ("set Dog IsAttacking false");
-		Run ("set Dog Action true", "wait 0.1");
+		Assert.Equal (24, enemy - enemyDog.kangrooHealth, 1);
+		Run ("set Dog IsAttacking false", "set Dog Action true", "wait 0.1");
 		float halted = dog.dogHealth;
 		Run ("wait 1");
 		Assert.Equal (halted, dog.dogHealth);
 		Run ("set Dog Action false", "set Dog IsAttacking true", "wait 5");
-		Assert.True (Get<Kangroo> ("EnemyDog").isDead);
+		Assert.True (enemyDog.isDead);
 		Assert.Equal ("preyanim=3", Get<Animator> ("EnemyDog").ToString ());
 		Assert.False (On ("EnemyHealthBar") || Get<BoxCollider> ("EnemyDog").enabled);
 	}
